@@ -202,7 +202,18 @@ public class IntegrationManager : MonoBehaviour
 		{
 			StartChartboost();
 		}
+
+		if (hasInappPurchases)
+		{
+			UM_InAppPurchaseManager.Client.OnBillingConnectFinishedAction += OnConnectFinished;
+			UM_InAppPurchaseManager.Client.Connect();
+		}
 		#endregion
+	}
+
+	void OnApplicationQuit()
+	{
+		PlayerPrefs.SetString("FirstSessionCompleted","true");
 	}
 #endregion
 	#region "Admob Implementation"
@@ -775,6 +786,8 @@ int Banner;
 	{
 		UM_InAppPurchaseManager.Client.OnPurchaseFinished -= OnPurchaseFlowFinishedAction;
 
+		if(result.isSuccess == true && result.product.id == "REMOVE_ADS")
+			PlayerPrefs.SetString("RemoveAds","true");
 	
 		if(result.isSuccess == true && ShowDialog)
 		{
@@ -899,6 +912,8 @@ int Banner;
 		Chartboost.didCloseInterstitial += ClosedChartboostInterstitials;
 		Chartboost.didCompleteRewardedVideo += didCompleteRewardedVideo;
 		Chartboost.didDismissRewardedVideo += didDismissRewardedVideo;
+		Chartboost.didFailToLoadRewardedVideo += didFailToLoadRewardedVideo;
+		Chartboost.didCloseRewardedVideo += didCloseRewardedVideo;
 		
 	}
 

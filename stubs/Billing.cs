@@ -30,10 +30,17 @@ public class UM_InAppPurchaseManager
 	public bool IsConnected { get; private set; }
 
 	public event Action<UM_PurchaseResult> OnPurchaseFinished;
+	public event Action<UM_BillingConnectionResult> OnBillingConnectFinishedAction;
 
 	static UM_InAppPurchaseManager()
 	{
 		Application.quitting += delegate { Client = new UM_InAppPurchaseManager(); };
+	}
+
+	public void Connect()
+	{
+		IsConnected = true;
+		OnBillingConnectFinishedAction?.Invoke(new UM_BillingConnectionResult { isSuccess = true });
 	}
 
 	public void Purchase(string productId)
