@@ -243,11 +243,11 @@ public class IntegrationManager : MonoBehaviour
 		
 		UM_AdManager.Init ();
 		UM_AdManager.StartInterstitialAd ();
-		UM_AdManager.LoadInterstitialAd ();
-
-
 		UM_AdManager.OnInterstitialClosed += InterstitialsClosed;
 		UM_AdManager.OnInterstitialLoaded += InterstitialsLoaded;
+
+
+		UM_AdManager.LoadInterstitialAd ();
 
 
 		Banner = UM_AdManager.CreateAdBanner(TextAnchor.LowerCenter, GADBannerSize.SMART_BANNER);
