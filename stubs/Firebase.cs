@@ -8,6 +8,11 @@ namespace SA.AndroidNative.Firebase
 		static bool started;
 		static bool enabled;
 
+		static FireBaseAnalytics()
+		{
+			Application.quitting += delegate { started = enabled = false; };
+		}
+
 		public static void Init()
 		{
 			started = true;

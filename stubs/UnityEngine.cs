@@ -54,6 +54,8 @@ namespace UnityEngine
 			if (obj is GameObject gameObject)
 			{
 				live.Remove(gameObject);
+				foreach (Component component in gameObject.components)
+					component.destroyed = true;
 				while (gameObject.transform.childCount > 0)
 					Destroy(gameObject.transform.GetChild(0).gameObject);
 				gameObject.transform.SetParent(null, false);

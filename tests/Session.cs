@@ -1,6 +1,7 @@
 // Each test plays the scene as example/ starts it, on the stand-ins, one test at a time with PlayerPrefs cleared.
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -19,7 +20,8 @@ public abstract class Session : IDisposable
 	}
 
 	// A new play of the game: the last one quits, and Unity reloads the scripts, so their statics start anew.
-	protected void Start(Action<IntegrationManager> inspector = null)
+	// Gives what the start printed.
+	protected string Start(Action<IntegrationManager> inspector = null)
 	{
 		Application.Quit();
 		foreach (FieldInfo field in typeof(IntegrationManager).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
@@ -27,6 +29,7 @@ public abstract class Session : IDisposable
 		manager = Host.Build();
 		inspector?.Invoke(manager);
 		Host.Play(manager);
+		return Printed();
 	}
 
 	// What was printed since the last call.
@@ -35,6 +38,12 @@ public abstract class Session : IDisposable
 		string printed = output.ToString();
 		output.GetStringBuilder().Clear();
 		return printed;
+	}
+
+	// What the game's subscriptions to the callbacks printed since the last call.
+	protected string[] Reported()
+	{
+		return Printed().Split('\n').Where(l => l.StartsWith("Rewarded video:") || l.StartsWith("Item purchased:")).ToArray();
 	}
 
 	protected string Canvas()
