@@ -148,16 +148,11 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject;
-
-		public Transform transform
-		{
-			get { return gameObject.transform; }
-		}
 	}
 
 	public class Transform : Component
 	{
-		public Transform parent;
+		Transform parent;
 		List<Transform> children = new List<Transform>();
 
 		public int childCount
