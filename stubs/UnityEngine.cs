@@ -22,10 +22,9 @@ namespace UnityEngine
 			GameObject copy = Copy((GameObject)original, null, copies);
 			copy.name = original.name + "(Clone)";
 			foreach (MonoBehaviour behaviour in copies.Values.OfType<MonoBehaviour>())
-				for (Type type = behaviour.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
-					foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (field.GetValue(behaviour) is Object value && copies.TryGetValue(value, out Object copied))
-							field.SetValue(behaviour, copied);
+				foreach (FieldInfo field in behaviour.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+					if (field.GetValue(behaviour) is Object value && copies.TryGetValue(value, out Object copied))
+						field.SetValue(behaviour, copied);
 			return copy;
 		}
 
