@@ -136,6 +136,7 @@ public class IntegrationManager : MonoBehaviour
 	public string AppID = string.Empty;
 	public string AppSignature = string.Empty;
 	bool autocache = true;
+	bool rewardedVideoCompleted = false;
 	#endregion
 
 #region "Event Delegates"
@@ -968,12 +969,12 @@ int Banner;
 	{
 		AddLog("didDismissRewardedVideo: " + location);
 
-		if(OnRewardedVideoCallBack != null)
+		if(OnRewardedVideoCallBack != null && !rewardedVideoCompleted)
 		{
 			rewardVideoResults = RewardVideoResults.Skipped;
 			OnRewardedVideoCallBack.Invoke(rewardVideoResults, rewardType , _value);
 		}
-		
+		rewardedVideoCompleted = false;
 	}
 	
 	
@@ -985,6 +986,7 @@ int Banner;
 	{
 		Chartboost.cacheRewardedVideo (CBLocation.Default);
 		AddLog(string.Format("didCompleteRewardedVideo: reward {0} at location {1}", reward, location));
+		rewardedVideoCompleted = true;
 		if(OnRewardedVideoCallBack != null)
 		{
 			rewardVideoResults = RewardVideoResults.Completed;

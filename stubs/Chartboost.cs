@@ -103,10 +103,10 @@ namespace ChartboostSDK
 				didFailToLoadRewardedVideo?.Invoke(location, CBImpressionError.NoAdFound);
 				return;
 			}
-			if (viewerSkips)
-				didDismissRewardedVideo?.Invoke(location);
-			else
+			// Watched to the end, it completes; either way the viewer dismisses it, and it closes.
+			if (!viewerSkips)
 				didCompleteRewardedVideo?.Invoke(location, dashboardReward);
+			didDismissRewardedVideo?.Invoke(location);
 			didCloseRewardedVideo?.Invoke(location);
 		}
 

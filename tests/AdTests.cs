@@ -159,7 +159,9 @@ public class AdTests : Session
 	public void AChartboostRewardedVideoReportsWhatTheViewerDid(string appId, bool skips, string result)
 	{
 		Start(m => m.AppID = appId);
+		manager.ShowChartBoost_RewardedVideo(RewardType.Coins, 1);
 		Chartboost.viewerSkips = skips;
+		Printed();
 
 		manager.ShowChartBoost_RewardedVideo(RewardType.Lives, 2);
 
