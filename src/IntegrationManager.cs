@@ -301,6 +301,7 @@ int Banner;
 		if(PlayerPrefs.GetString("RemoveAds").Equals("true"))
 			return;
 		
+		isInterstitialsAvailable = false;
 		UM_AdManager.ShowInterstitialAd ();
 	}
 
