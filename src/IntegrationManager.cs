@@ -1203,7 +1203,7 @@ int Banner;
 			popUp.GetComponent<DialogBox> ().SetPopUpDetails (popUpName, heading, positiveButtonText,instruction);
 			
 		}
-		else if (instruction == string.Empty)
+		else if (negativeButtonText == string.Empty)
 		{
 			popUp.GetComponent<DialogBox> ().SetPopUpDetails (popUpName, heading, positiveButtonText);
 			

@@ -50,9 +50,10 @@ public class DialogTests : Session
 		manager.ShowPopUp("Plain", "One", "OK");
 		manager.ShowPopUp("Told", "Two", "OK", "", "Read this");
 		manager.ShowPopUp("Asked", "Three", "Yes", "No", "Choose");
+		manager.ShowPopUp("Asked", "Four", "Yes", "No");
 
-		Assert.EndsWith("One |  | [OK]\n  DialogBox(Clone): Two | Read this | [OK]\n  DialogBox(Clone): Three | Choose | [Yes] [No]\n", Canvas());
+		Assert.EndsWith("One |  | [OK]\n  DialogBox(Clone): Two | Read this | [OK]\n  DialogBox(Clone): Three | Choose | [Yes] [No]\n  DialogBox(Clone): Four |  | [Yes] [No]\n", Canvas());
 		Host.Press(manager, "OnNegativeButton");
-		Assert.EndsWith("Two | Read this | [OK]\n", Canvas());
+		Assert.EndsWith("Three | Choose | [Yes] [No]\n", Canvas());
 	}
 }
