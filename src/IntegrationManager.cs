@@ -311,8 +311,7 @@ int Banner;
 
 	void StartUnityAds()
 	{
-		string gameId = null;
-		gameId = UnityAdsIDs;
+		string gameId = UnityAdsIDs;
 
 		if (string.IsNullOrEmpty(gameId))
 		{
@@ -752,8 +751,7 @@ int Banner;
 
 	public bool isConnectedInapp()
 	{
-		bool _result = UM_InAppPurchaseManager.Client.IsConnected;
-		return _result;
+		return UM_InAppPurchaseManager.Client.IsConnected;
 	}
 	void OnConnectFinished(UM_BillingConnectionResult result)
 	{
@@ -894,10 +892,7 @@ int Banner;
 	public string getLocalizePrice(string ProductID)
 	{		
 		
-		string price = string.Empty;
-			price = AndroidInAppPurchaseManager.Client.Inventory.GetProductDetails(ProductID).LocalizedPrice;
-		
-		return price;
+		return AndroidInAppPurchaseManager.Client.Inventory.GetProductDetails(ProductID).LocalizedPrice;
 	}
 	
 #endregion
